@@ -9,6 +9,8 @@ using Ninject.Modules;
 using Ninject.Parameters;
 using Ninject.Web.Common;
 
+[assembly: PreApplicationStartMethod(typeof(Ralleria.App_Start.NinjectWebCommon), "Start")]
+
 namespace Ralleria.App_Start
 {
     public static class NinjectWebCommon

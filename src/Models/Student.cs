@@ -1,0 +1,15 @@
+namespace Ralleria.Models
+{
+    public partial class Student
+    {
+        public int Id { get; set; }
+        public string Name { get; set; }
+        public string Email { get; set; }
+        public string Password { get; set; }
+        public string Address { get; set; }
+        public string City { get; set; }
+        public string Date_of_Birth { get; set; }
+        public string Phone_Number { get; set; }
+        public int Marks { get; set; }
+    }
+}
