@@ -17,10 +17,21 @@ sql() { sqlite3 $DB "$1"; }
 has "Student login" /Home/Index; ok "home page"
 has "<h1>About" /Home/about && has "<h1>Contact" /Home/contact; ok "about and contact"
 
-# Admin login
+# Admin jobs
 has "Admin menu" /Admin/AddAdminToDB -d "Name=ann&Password=pw1&Email=ann@x.org"
 has "Admin menu" /Admin/check -d "Name=ann&Password=pw1"; ok "added admin logs in"
 has "name or password is wrong" /Admin/check -d "Name=ann&Password=bad"; ok "wrong admin password"
+has "^false" "/Admin/CheckAdminName?Name=ann" && has "^true" "/Admin/CheckAdminName?Name=bob"; ok "CheckAdminName"
+has "Admin menu" /Admin/AddStd -d "Name=sam&Password=s1&Email=sam@x.org&Phone Number=123"
+has "Admin menu" /Admin/AddStd -d "Name=tom&Password=t1&Email=tom@x.org"
+has "sam@x.org" /Admin/ViewResult -d Name=sam && has "tom@x.org" /Admin/ViewResult -d Name=tom; ok "ViewResult"
+[ "$(sql "select Phone_Number from Student where Name='sam'")" = 123 ]; ok "AddStd reads Phone Number"
+has "Admin menu" /Admin/DeleteStd -d Name=tom && [ "$(sql 'select Name from Student')" = sam ]; ok "DeleteStd"
+echo "1+1?" > /tmp/test-quiz.txt
+has "Admin menu" /Admin/uploadQuizFromFile -F file=@/tmp/test-quiz.txt && cmp -s src/Files/test-quiz.txt /tmp/test-quiz.txt; ok "uploadQuizFromFile"
+rm -f src/Files/test-quiz.txt /tmp/test-quiz.txt
+has "Admin menu" /Admin/AddQ -d "Question=one&Option1=1&Option2=2&Option3=3&Option4=4&Correct_Answer=Option2"
+[ "$(sql 'select Question, Option1, Option2, Option3, Option4, Correct_Answer from Quiz')" = "one|1|2|3|4|Option2" ]; ok "AddQ"
 
 echo "$pass passed, $fail failed"
 [ $fail = 0 ]

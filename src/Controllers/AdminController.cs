@@ -110,7 +110,7 @@ namespace Ralleria.Controllers
             while (i < Request.Files.Count)
             {
                 HttpPostedFileBase fil = Request.Files[i];
-                string folder = Path.GetFullPath(Server.MapPath("~\\Files\\"));
+                string folder = Path.GetFullPath(Server.MapPath("~/Files/"));
                 string target = Path.GetFullPath(Path.Combine(folder, Path.GetFileName(fil.FileName)));
                 if (string.Equals(Path.GetDirectoryName(target), folder.TrimEnd(Path.DirectorySeparatorChar), StringComparison.OrdinalIgnoreCase))
                 {

@@ -19,8 +19,9 @@ namespace Ralleria.Models
         {
             using (var ctx = new Database1Entities2())
             {
-                // Remove works only on an entity tracked by this context; an object from another
-                // context is not tracked here.
+                // Remove works only on an entity tracked by this context, so the student is
+                // attached to it first.
+                ctx.Students.Attach(s);
                 ctx.Students.Remove(s);
                 ctx.SaveChanges();
             }
