@@ -33,5 +33,15 @@ rm -f src/Files/test-quiz.txt /tmp/test-quiz.txt
 has "Admin menu" /Admin/AddQ -d "Question=one&Option1=1&Option2=2&Option3=3&Option4=4&Correct_Answer=Option2"
 [ "$(sql 'select Question, Option1, Option2, Option3, Option4, Correct_Answer from Quiz')" = "one|1|2|3|4|Option2" ]; ok "AddQ"
 
+# Student jobs
+has "Choose a quiz" /Student/Userlogin -d "name=sam&password=s1"; ok "student logs in"
+curl -s -i $B/Student/Userlogin -d "name=sam&password=bad" | grep -q "Location: /Student/login"; ok "wrong student password"
+has "^false" "/Student/CheckUserName?Name=sam" && has "^true" "/Student/CheckUserName?Name=tom"; ok "CheckUserName"
+has "<h1>Android Quiz" /Student/selectChoice -d android=android; ok "Android quiz"
+curl -s -i $B/Student/selectChoice -d x= | grep -q "Location: /Student/CQuiz"; ok "C quiz chosen"
+has "Admin menu" /Admin/AddQ -d "Question=two&Option1=4&Option2=5&Option3=6&Option4=7&Correct_Answer=Option1"
+has "<p>two<" /Student/StartQuiz -d op=Option2 && has "No questions left" /Student/StartQuiz -d op=Option2
+has "Marks: 1" /Student/result -X POST; ok "C quiz scores each answer against its own question"
+
 echo "$pass passed, $fail failed"
 [ $fail = 0 ]

@@ -62,7 +62,7 @@ namespace Ralleria.Controllers
             }
         }
 
-        private int temp=0;
+        private static int temp=0;
         [HttpPost]
         public ActionResult selectChoice()
         {
@@ -93,7 +93,7 @@ namespace Ralleria.Controllers
 
             if (answers.Equals("Option1"))
             {
-                var count1 = cx.Quizs.Where(x => x.Correct_Answer == answers).Count();
+                var count1 = cx.Quizs.Where(x => x.Id == count - 1 && x.Correct_Answer == answers).Count();
                 if (count1 != 0)
                 {
                     s.Marks = temp++;
@@ -101,7 +101,7 @@ namespace Ralleria.Controllers
             }
             if (answers.Equals("Option2"))
             {
-                var count1 = cx.Quizs.Where(x => x.Correct_Answer == answers).Count();
+                var count1 = cx.Quizs.Where(x => x.Id == count - 1 && x.Correct_Answer == answers).Count();
                 if (count1 != 0)
                 {
                     s.Marks = temp++;
@@ -109,7 +109,7 @@ namespace Ralleria.Controllers
             }
             if (answers.Equals("Option3"))
             {
-                var count1 = cx.Quizs.Where(x => x.Correct_Answer == answers).Count();
+                var count1 = cx.Quizs.Where(x => x.Id == count - 1 && x.Correct_Answer == answers).Count();
                 if (count1 != 0)
                 {
                     s.Marks = temp++;
@@ -117,7 +117,7 @@ namespace Ralleria.Controllers
             }
             if (answers.Equals("Option4"))
             {
-                var count1 = cx.Quizs.Where(x => x.Correct_Answer == answers).Count();
+                var count1 = cx.Quizs.Where(x => x.Id == count - 1 && x.Correct_Answer == answers).Count();
                 if (count1 != 0)
                 {
                     s.Marks = temp++;
