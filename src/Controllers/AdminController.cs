@@ -4,10 +4,13 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Web;
+using System.Web.Helpers;
 using System.Web.Mvc;
+using System.Web.Security;
 
 namespace Ralleria.Controllers
 {
+    [Authorize]
     public class AdminController : Controller
     {
         IAdminRepository obj;
@@ -15,17 +18,19 @@ namespace Ralleria.Controllers
 
         public AdminController(IAdminRepository o) { obj = o; }
 
+        [AllowAnonymous]
         public ActionResult check()
         {
 
             string Adminname = Request["Name"];
             string Adminpass = Request["Password"];
 
-            var count = cx.Admins.Where(x => x.Name == Adminname).Where(y => y.Password == Adminpass).Count();
+            var count = cx.Admins.Where(x => x.Name == Adminname).ToList().Where(y => Crypto.VerifyHashedPassword(y.Password, Adminpass)).Count();
             if (ModelState.IsValid)
             {
                 if (count != 0)
                 {
+                    FormsAuthentication.SetAuthCookie(Adminname, false);
                     return RedirectToAction("menu");
                 }
                 else
@@ -35,6 +40,7 @@ namespace Ralleria.Controllers
             }
             return null;
         }
+        [AllowAnonymous]
         public JsonResult CheckAdminName()
         {
             string Adminname = Request["Name"];
@@ -52,10 +58,12 @@ namespace Ralleria.Controllers
         {
             return View();
         }
+        [AllowAnonymous]
         public ActionResult login()
         {
             return View();
         }
+        [AllowAnonymous]
         public ActionResult register()
         {
             return View();
@@ -75,7 +83,11 @@ namespace Ralleria.Controllers
         public ActionResult ViewResult(Student s)
         {
             string StudName = Request["Name"];
-            s = cx.Students.Where(x => x.Name == StudName).First();
+            s = cx.Students.Where(x => x.Name == StudName).FirstOrDefault();
+            if (s == null)
+            {
+                return HttpNotFound();
+            }
 
             return View(s);
         }
@@ -85,10 +97,12 @@ namespace Ralleria.Controllers
         {
             return View();
         }
+        [AllowAnonymous]
         public ActionResult result()
         {
             return View();
         }
+        [AllowAnonymous]
         public ActionResult ForgetPassword()
         {
             return View();
@@ -124,8 +138,14 @@ namespace Ralleria.Controllers
 
 
         [HttpPost]
+        [AllowAnonymous]
         public ActionResult AddAdminToDB()
         {
+            // Anyone may add the first admin; after that only a logged-in admin may.
+            if (!Request.IsAuthenticated && cx.Admins.Any())
+            {
+                return RedirectToAction("login");
+            }
             string name = Request["Name"];
             string email = Request["Email"];
             string password = Request["Password"];
@@ -137,7 +157,7 @@ namespace Ralleria.Controllers
             Admin a = new Admin();
 
             a.Name = name;
-            a.Password = password;
+            a.Password = Crypto.HashPassword(password);
             a.Email = email;
             a.Date_Of_Birth = date_Of_Birth;
             a.Address = address;
@@ -168,6 +188,7 @@ namespace Ralleria.Controllers
             return View("menu");
         }
         [HttpPost]
+        [AllowAnonymous] // students register themselves through Student/register
         public ActionResult AddStd()
         {
             string name = Request["Name"];
@@ -181,7 +202,7 @@ namespace Ralleria.Controllers
             Student s = new Student();
 
             s.Name = name;
-            s.Password = password;
+            s.Password = Crypto.HashPassword(password);
             s.Email = email;
             s.Date_of_Birth = date_Of_Birth;
             s.Address = address;
@@ -218,7 +239,14 @@ namespace Ralleria.Controllers
             return View("menu");
         }
 
-
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                cx.Dispose();
+            }
+            base.Dispose(disposing);
+        }
 
     }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Web;
+using System.Web.Helpers;
 using System.Web.Mvc;
 using Ralleria.Models;
 
@@ -8,7 +9,8 @@ namespace Ralleria.Controllers
 {
     public class StudentController : Controller
     {
-        private static int count=1;
+        // Each student's question number and marks are kept in the student's session.
+        private int count { get { return (int?)Session["count"] ?? 1; } set { Session["count"] = value; } }
 
         public ActionResult login()
         {
@@ -29,7 +31,7 @@ namespace Ralleria.Controllers
             string StudName = Request["name"];
             string Studpass = Request["password"];
 
-            var count = cx.Students.Where(x => x.Name == StudName).Where(y => y.Password == Studpass).Count();
+            var count = cx.Students.Where(x => x.Name == StudName).ToList().Where(y => Crypto.VerifyHashedPassword(y.Password, Studpass)).Count();
 
             if (count != 0)
             {
@@ -62,7 +64,7 @@ namespace Ralleria.Controllers
             }
         }
 
-        private static int temp=0;
+        private int temp { get { return (int?)Session["temp"] ?? 0; } set { Session["temp"] = value; } }
         [HttpPost]
         public ActionResult selectChoice()
         {
@@ -88,7 +90,7 @@ namespace Ralleria.Controllers
         public ActionResult StartQuiz()
         {
             count++;
-            string answers = Request["op"];
+            string answers = Request["op"] ?? "";
             Student s = new Student();
 
             if (answers.Equals("Option1"))
@@ -135,6 +137,15 @@ namespace Ralleria.Controllers
             Student s = new Student();
             s.Marks = temp;
             return View(s);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                cx.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
     }
