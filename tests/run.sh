@@ -45,9 +45,9 @@ has "^false" "/Student/CheckUserName?Name=sam" && has "^true" "/Student/CheckUse
 has "<h1>Android Quiz" /Student/selectChoice -d android=android; ok "Android quiz"
 curl -s -i $B/Student/selectChoice -d x= | grep -q "Location: /Student/CQuiz"; ok "C quiz chosen"
 has "Admin menu" /Admin/AddQ -d "Question=two&Option1=4&Option2=5&Option3=6&Option4=7&Correct_Answer=Option1"
-has "<p>two<" /Student/StartQuiz -d op=Option2
-# A second student starts at the first question, may leave one unanswered and has his own marks.
-J=$K has "<p>one<" /Student/CQuiz && J=$K has "<p>two<" /Student/StartQuiz -d "" && J=$K has "Marks: 0" /Student/result -X POST
+# After the first student answers, a second starts at the first question, may leave one unanswered
+# and has his own marks.
+has "<p>two<" /Student/StartQuiz -d op=Option2 && J=$K has "<p>one<" /Student/CQuiz && J=$K has "<p>two<" /Student/StartQuiz -d "" && J=$K has "Marks: 0" /Student/result -X POST
 ok "each student has his own question and marks"
 has "No questions left" /Student/StartQuiz -d op=Option2 && has "Marks: 1" /Student/result -X POST
 ok "C quiz scores each answer against its own question"
