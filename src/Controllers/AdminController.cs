@@ -150,7 +150,6 @@ namespace Ralleria.Controllers
             string email = Request["Email"];
             string password = Request["Password"];
             string address = Request["Address"];
-            string country = Request["Country"];
             string city = Request["City"];
             string date_Of_Birth = Request["Date_Of_Birth"];
             string phone_number = Request["Phone_Number"];
@@ -174,7 +173,6 @@ namespace Ralleria.Controllers
         public ActionResult DeleteStd()
         {
             string name = Request["Name"];
-            Student s = new Student();
             var results = from x in cx.Students where x.Name.Equals(name) select x;
             foreach (var obj in results)
             {
@@ -195,7 +193,6 @@ namespace Ralleria.Controllers
             string email = Request["Email"];
             string password = Request["Password"];
             string address = Request["Address"];
-            string country = Request["Country"];
             string city = Request["City"];
             string date_Of_Birth = Request["Date_of_Birth"];
             string phone_number = Request["Phone Number"];

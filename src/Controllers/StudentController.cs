@@ -19,9 +19,7 @@ namespace Ralleria.Controllers
 
         public ActionResult GiveQuizC()
         {
-            string answers = Request["b1"];
-            Quiz q = new Quiz();
-            q = cx.Quizs.FirstOrDefault(x => x.Id == count);
+            Quiz q = cx.Quizs.FirstOrDefault(x => x.Id == count);
             return View("CQuiz", q);
         }
         private Ralleria.Models.Database1Entities2 cx = new Database1Entities2();
@@ -82,8 +80,7 @@ namespace Ralleria.Controllers
         public ActionResult CQuiz()
         {
 
-            Quiz q = new Quiz();
-            q = cx.Quizs.FirstOrDefault(x => x.Id == count);
+            Quiz q = cx.Quizs.FirstOrDefault(x => x.Id == count);
             return View(q);
         }
 
@@ -91,14 +88,13 @@ namespace Ralleria.Controllers
         {
             count++;
             string answers = Request["op"] ?? "";
-            Student s = new Student();
 
             if (answers.Equals("Option1"))
             {
                 var count1 = cx.Quizs.Where(x => x.Id == count - 1 && x.Correct_Answer == answers).Count();
                 if (count1 != 0)
                 {
-                    s.Marks = temp++;
+                    temp++;
                 }
             }
             if (answers.Equals("Option2"))
@@ -106,7 +102,7 @@ namespace Ralleria.Controllers
                 var count1 = cx.Quizs.Where(x => x.Id == count - 1 && x.Correct_Answer == answers).Count();
                 if (count1 != 0)
                 {
-                    s.Marks = temp++;
+                    temp++;
                 }
             }
             if (answers.Equals("Option3"))
@@ -114,7 +110,7 @@ namespace Ralleria.Controllers
                 var count1 = cx.Quizs.Where(x => x.Id == count - 1 && x.Correct_Answer == answers).Count();
                 if (count1 != 0)
                 {
-                    s.Marks = temp++;
+                    temp++;
                 }
             }
             if (answers.Equals("Option4"))
@@ -122,12 +118,10 @@ namespace Ralleria.Controllers
                 var count1 = cx.Quizs.Where(x => x.Id == count - 1 && x.Correct_Answer == answers).Count();
                 if (count1 != 0)
                 {
-                    s.Marks = temp++;
+                    temp++;
                 }
             }
 
-            Quiz q = new Quiz();
-            q = cx.Quizs.FirstOrDefault(x => x.Id == count);
             return RedirectToAction("CQuiz");
         }
 
