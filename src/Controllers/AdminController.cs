@@ -13,10 +13,10 @@ namespace Ralleria.Controllers
     [Authorize]
     public class AdminController : Controller
     {
-        IAdminRepository obj;
+        IAdminRepository repository;
         private Ralleria.Models.Database1Entities2 cx = new Database1Entities2();
 
-        public AdminController(IAdminRepository o) { obj = o; }
+        public AdminController(IAdminRepository repository) { this.repository = repository; }
 
         [AllowAnonymous]
         public ActionResult check()
@@ -164,7 +164,7 @@ namespace Ralleria.Controllers
             a.Phone_Number = phone_number;
             if (ModelState.IsValid)
             {
-                obj.AddAdminToDB(a);
+                repository.AddAdminToDB(a);
             }
             return View("menu");
         }
@@ -174,11 +174,11 @@ namespace Ralleria.Controllers
         {
             string name = Request["Name"];
             var results = from x in cx.Students where x.Name.Equals(name) select x;
-            foreach (var obj in results)
+            foreach (var student in results)
             {
                 if (ModelState.IsValid)
                 {
-                    cx.Students.Remove(obj);
+                    cx.Students.Remove(student);
                 }
             }
             cx.SaveChanges();
@@ -208,7 +208,7 @@ namespace Ralleria.Controllers
             if (ModelState.IsValid)
             {
 
-                obj.AddStd(s);
+                repository.AddStd(s);
             }
             return View("menu");
         }
@@ -231,7 +231,7 @@ namespace Ralleria.Controllers
             q.Correct_Answer = correct_Answer;
             if (ModelState.IsValid)
             {
-                obj.AddQuestion(q);
+                repository.AddQuestion(q);
             }
             return View("menu");
         }
