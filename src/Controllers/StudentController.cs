@@ -62,7 +62,7 @@ namespace Ralleria.Controllers
             }
         }
 
-        private int temp { get { return (int?)Session["temp"] ?? 0; } set { Session["temp"] = value; } }
+        private int marks { get { return (int?)Session["marks"] ?? 0; } set { Session["marks"] = value; } }
         [HttpPost]
         public ActionResult selectChoice()
         {
@@ -94,7 +94,7 @@ namespace Ralleria.Controllers
                 var count1 = cx.Quizs.Where(x => x.Id == count - 1 && x.Correct_Answer == answers).Count();
                 if (count1 != 0)
                 {
-                    temp++;
+                    marks++;
                 }
             }
             if (answers.Equals("Option2"))
@@ -102,7 +102,7 @@ namespace Ralleria.Controllers
                 var count1 = cx.Quizs.Where(x => x.Id == count - 1 && x.Correct_Answer == answers).Count();
                 if (count1 != 0)
                 {
-                    temp++;
+                    marks++;
                 }
             }
             if (answers.Equals("Option3"))
@@ -110,7 +110,7 @@ namespace Ralleria.Controllers
                 var count1 = cx.Quizs.Where(x => x.Id == count - 1 && x.Correct_Answer == answers).Count();
                 if (count1 != 0)
                 {
-                    temp++;
+                    marks++;
                 }
             }
             if (answers.Equals("Option4"))
@@ -118,7 +118,7 @@ namespace Ralleria.Controllers
                 var count1 = cx.Quizs.Where(x => x.Id == count - 1 && x.Correct_Answer == answers).Count();
                 if (count1 != 0)
                 {
-                    temp++;
+                    marks++;
                 }
             }
 
@@ -129,7 +129,7 @@ namespace Ralleria.Controllers
         public ActionResult result()
         {
             Student s = new Student();
-            s.Marks = temp;
+            s.Marks = marks;
             return View(s);
         }
 
